@@ -66,9 +66,9 @@ public class Player {
 	/// more than once on one line with its count.
 	/// </summary>
 	public string Look () {
-		List<string> lines = news.Concat (AudioSource.log.GroupBy (s => s).Select (g => "sound " + g.Key + (g.Count () > 1 ? " x" + g.Count () : ""))).ToList ();
+		Heard ();
+		List<string> lines = new List<string> (news);
 		news.Clear ();
-		AudioSource.log.Clear ();
 		Dictionary<(string, string), string> now = State ();
 		foreach (var g in now.Where (kv => seen [kv.Key] != kv.Value).GroupBy (kv => (prop: kv.Key.Item2, kv.Value))) {
 			string v = g.Key.Value == "" ? "cleared" : g.Key.Value.Replace ("\n", " / ");
@@ -76,6 +76,11 @@ public class Player {
 		}
 		seen = now;
 		return string.Concat (lines.Select (l => l + "\n"));
+	}
+
+	void Heard () {
+		news.AddRange (AudioSource.log.GroupBy (s => s).Select (g => "sound " + g.Key + (g.Count () > 1 ? " x" + g.Count () : "")));
+		AudioSource.log.Clear ();
 	}
 
 	Dictionary<(string, string), string> State () {
@@ -99,6 +104,7 @@ public class Player {
 	}
 
 	void Build (string scene) {
+		Heard ();
 		news.Add ("scene " + scene + string.Concat (GameObject.all.Select (o => ", kept " + o.name)));
 		named.Clear ();
 		if (!new[] { "logo", "game", "ranking", "stest" }.Contains (scene)) {
