@@ -111,7 +111,7 @@ public class Player {
 			news.Add (scene + "'s scripts are not part of this code: the run ends here");
 			ended = true;
 		} else {
-			Make ("Main Camera").AddComponent<Camera> ().gameObject.tag = "MainCamera";
+			new GameObject ("Main Camera").AddComponent<Camera> ().gameObject.tag = "MainCamera";
 			Add<SpriteRenderer> ("Fade").color = new Color (0.0f, 0.0f, 0.0f);
 			GameObject.Find ("Fade").AddComponent<FadeChange> ();
 			if (GameObject.Find ("SoundManager") == null) {
@@ -129,14 +129,14 @@ public class Player {
 			Sprite[] bowataChr = Art ("bowata", 4);
 			Add<Game_Main> ("Game_Main").bowataChr = bowataChr;
 			Add<SpriteRenderer> ("BigOwata").sprite = bowataChr [0];
-			Make ("OwataParent");
-			Make ("FukiParent");
+			new GameObject ("OwataParent");
+			new GameObject ("FukiParent");
 			Add<SpriteRenderer> ("Life");
 			Texts ("ScoreNC Score Hint CountD");
-			Transform boxpTR = Make ("BoxParent").transform;
+			Transform boxpTR = new GameObject ("BoxParent").transform;
 			Sprite[] boxChr = Art ("box", 5);
 			for (int i = 0; i < 50; i++) {
-				GameObject b = Make ("Box_" + i);
+				GameObject b = new GameObject ("Box_" + i);
 				b.tag = "Box";
 				b.transform.position = new Vector3 (i % 10 * 0.24f - 1.08f, i / 10 * 0.48f - 1.62f, 0.0f);
 				b.transform.parent = boxpTR;
@@ -159,7 +159,7 @@ public class Player {
 			Texts ("STestNC BGMNC SENC BGMTrack SETrack");
 			string[] buttons = { "OK", "BNext", "BPrev", "BPlay", "SNext", "SPrev", "SPlay" };
 			for (int i = 0; i < buttons.Length; i++) {
-				GameObject b = Make ("Button_" + buttons [i]);
+				GameObject b = new GameObject ("Button_" + buttons [i]);
 				b.tag = b.name;
 				b.transform.position = new Vector3 (i * 0.4f - 1.2f, -1.0f, 0.0f);
 				b.AddComponent<BoxCollider2D> ().size = new Vector2 (0.32f, 0.32f);
@@ -170,12 +170,8 @@ public class Player {
 		seen = State ();
 	}
 
-	static GameObject Make (string name) {
-		return new GameObject (name);
-	}
-
 	static T Add<T> (string name) where T : Component, new () {
-		return Make (name).AddComponent<T> ();
+		return new GameObject (name).AddComponent<T> ();
 	}
 
 	static void Texts (string names) {
@@ -192,7 +188,7 @@ public class Player {
 	/// Registers Prefabs/MiniOwata_NAME with its script and a SpriteRenderer.
 	/// </summary>
 	static T Prefab<T> (string name) where T : Component, new () {
-		GameObject o = Make ("MiniOwata_" + name);
+		GameObject o = new GameObject ("MiniOwata_" + name);
 		o.AddComponent<SpriteRenderer> ();
 		Resources.Register ("Prefabs/MiniOwata_" + name, o);
 		return o.AddComponent<T> ();
