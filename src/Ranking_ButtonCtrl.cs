@@ -52,15 +52,15 @@ public class Ranking_ButtonCtrl : MonoBehaviour {
 			if (ranklc == 151) {
 				GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().rankingClassName = "GameI_Ranking";
 			} else if (ranklc == 121) {
-				GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().FetchRanking (null);
-			} else if (ranklc == 91) {
-				GameObject.Find ("GameI_Ranking").GetComponent<Text> ().text = GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().GetRankingByText ();
+				GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().FetchRanking (() => {
+					GameObject.Find ("GameI_Ranking").GetComponent<Text> ().text = GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().GetRankingByText ();
+				});
 			} else if (ranklc == 61) {
 				GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().rankingClassName = "GameII_Ranking";
 			} else if (ranklc == 31) {
-				GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().FetchRanking (null);
-			} else if (ranklc == 1) {
-				GameObject.Find ("GameII_Ranking").GetComponent<Text> ().text = GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().GetRankingByText ();
+				GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().FetchRanking (() => {
+					GameObject.Find ("GameII_Ranking").GetComponent<Text> ().text = GameObject.Find ("QuickRanking").GetComponent<QuickRanking> ().GetRankingByText ();
+				});
 			}
 		} else {
 			if (pbn == -1) {
