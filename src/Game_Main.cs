@@ -52,7 +52,7 @@ public class Game_Main : MonoBehaviour {
 			scoreCP.SetText (score.ToString ("D3"), 1.0f, 1.0f, 1.0f);
 			// With score 0 this gives 10 lives; each 40 points removes one, never below 1 (score
 			// 400 or more gives 1).
-			life = Mathf.Max (10 - Mathf.FloorToInt ((float)((score) / 40)), 1);
+			life = Mathf.Max (10 - Mathf.FloorToInt (score / 40), 1);
 			// Each life is 16 units of sprite width, so 10 lives draw 160 wide.
 			lifeSR.size = new Vector2 (16 * life, 16);
 		} else {
@@ -122,7 +122,7 @@ public class Game_Main : MonoBehaviour {
 						GameObject tbmiObj_ = Instantiate(tbmiObj);
 						tbmiObj_.transform.parent = owatapTR;
 							// Alternates the launch point between x 0.2 and -0.2 on each drop.
-							tbmiObj_.transform.position = new Vector3 ((Mathf.Floor((float)(gamec / 10)) % 2.0f * 0.4f) - 0.2f, 1.2f, 0);
+							tbmiObj_.transform.position = new Vector3 ((Mathf.Floor(gamec / 10) % 2.0f * 0.4f) - 0.2f, 1.2f, 0);
 						tbmiObj_.GetComponent<Game_OwataShotMove> ().owtarget = tbox;
 						soundM.sePlay(3,0.75f);
 					}
@@ -161,7 +161,7 @@ public class Game_Main : MonoBehaviour {
 						tbmoObj_.transform.parent = owatapTR;
 						// Box index to grid position: column index%10 at 0.24 steps from -1.08,
 						// row index/10 at 0.48 steps from -1.62.
-						tbmoObj_.transform.position = new Vector3 (target[0] % 10 * 0.24f - 1.08f, Mathf.Floor((float)(target[0] / 10)) * 0.48f - 1.62f, 0);
+						tbmoObj_.transform.position = new Vector3 (target[0] % 10 * 0.24f - 1.08f, Mathf.Floor(target[0] / 10) * 0.48f - 1.62f, 0);
 						soundM.sePlay (5,0.75f);
 						score += 1;
 						scoreCP.SetText (score.ToString ("D3"), 1.0f, 1.0f, 1.0f);
@@ -180,7 +180,7 @@ public class Game_Main : MonoBehaviour {
 				gamec -= 1;
 				if (gamec % 5 == 4) {
 					// Alternates the big sprite between frames 0 and 2 every 5 frames.
-					bowataSR.sprite = bowataChr [(Mathf.FloorToInt ((float)(gamec / 5)) % 2) * 2];
+					bowataSR.sprite = bowataChr [(Mathf.FloorToInt (gamec / 5) % 2) * 2];
 				}
 				if (gamec <= 0) {
 					target [0] = -1;
@@ -219,12 +219,12 @@ public class Game_Main : MonoBehaviour {
 			} else if (gamef == 5) {
 				gamec -= 1;
 				if (gamec % 5 == 4) {
-					bowataSR.sprite = bowataChr [(Mathf.FloorToInt ((float)(gamec / 5)) % 2) * 2];
+					bowataSR.sprite = bowataChr [(Mathf.FloorToInt (gamec / 5) % 2) * 2];
 				}
 				if (gamec <= 0) {
 					GameObject.Find ("CharParent_CountD").GetComponent<CharParent> ().ClrText ();
 					soundM.bgmPlay (1, 0.5f);
-					life = Mathf.Max (10 - Mathf.FloorToInt ((float)((score) / 40)), 1);
+					life = Mathf.Max (10 - Mathf.FloorToInt (score / 40), 1);
 					lifeSR.size = new Vector2 (16 * life, 16);
 					for(int i = 0; i < 50; i++){
 						box [i] = 0;
@@ -343,7 +343,7 @@ public class Game_Main : MonoBehaviour {
 				gamec -= 1;
 				// Animation starts only after the clear setup below runs at 360.
 				if ((gamec < 360) && (gamec % 5 == 4)) {
-					bowataSR.sprite = bowataChr [(Mathf.FloorToInt ((float)(gamec / 5)) % 2) * 2];
+					bowataSR.sprite = bowataChr [(Mathf.FloorToInt (gamec / 5) % 2) * 2];
 				}
 				if (gamec == 360) {
 					GameObject.Find ("CharParent_CountD").transform.position = new Vector3 (-0.4f,0.0f,0.0f);
@@ -357,7 +357,7 @@ public class Game_Main : MonoBehaviour {
 						GameObject tbmoObj = Resources.Load("Prefabs/MiniOwata_Out") as GameObject;
 						GameObject tbmoObj_ = Instantiate(tbmoObj);
 						tbmoObj_.transform.parent = owatapTR;
-						tbmoObj_.transform.position = new Vector3 (target[i] % 10 * 0.24f - 1.08f, Mathf.Floor((float)(target[i] / 10)) * 0.48f - 1.62f, 0);
+						tbmoObj_.transform.position = new Vector3 (target[i] % 10 * 0.24f - 1.08f, Mathf.Floor(target[i] / 10) * 0.48f - 1.62f, 0);
 						GameObject.Find ("Box_" + target [i].ToString ()).GetComponent<Game_BoxNum> ().Change (2);
 					}
 				}

@@ -42,7 +42,7 @@ public class Game_OwataInMove : MonoBehaviour {
 					} while (owx == (owsubtar * 24.0f - 108.0f) || ((owtarget % 10) == owsubtar));
 					owvy = 0.0f;
 					// On the target's row it heads straight to the target column instead.
-					if (owy == Mathf.Floor ((float)(owtarget / 10)) * 48.0f - 142.0f) {
+					if (owy == Mathf.Floor (owtarget / 10) * 48.0f - 142.0f) {
 						owvx = Mathf.Sign ((owtarget % 10) * 24.0f - 108.0f - owx) * 2.0f;
 					} else {
 						owvx = Mathf.Sign (owsubtar * 24.0f - 108.0f - owx) * 2.0f;
@@ -52,7 +52,7 @@ public class Game_OwataInMove : MonoBehaviour {
 		} else if (owvy == 0.0f) {
 			GetComponent<SpriteRenderer> ().sprite = mowataChr [(Mathf.FloorToInt (anit / 4)) + 1];
 			GetComponent<SpriteRenderer> ().flipX = (owvx < 0.0f);
-			if (owy == Mathf.Floor ((float)(owtarget / 10)) * 48.0f - 142.0f) {
+			if (owy == Mathf.Floor (owtarget / 10) * 48.0f - 142.0f) {
 				if (owx == ((owtarget % 10) * 24.0f - 108.0f)) {
 					owvx = 0.0f;
 					// A faster fall of 2.5 marks the final drop; the sorting order puts it among
@@ -70,7 +70,7 @@ public class Game_OwataInMove : MonoBehaviour {
 			GetComponent<SpriteRenderer> ().sprite = mowataChr [0];
 			GetComponent<SpriteRenderer> ().flipX = false;
 			// Disappears 20 below its target row top, inside the box.
-			if (owy == Mathf.Floor ((float)(owtarget / 10)) * 48.0f - 142.0f - 20.0f) {
+			if (owy == Mathf.Floor (owtarget / 10) * 48.0f - 142.0f - 20.0f) {
 				Destroy(gameObject);
 			}
 		}
