@@ -51,7 +51,7 @@ public class Game_Main : MonoBehaviour {
 			score = 0;
 			scoreCP.SetText (score.ToString ("D3"), 1.0f, 1.0f, 1.0f);
 			// With score 0 this gives 10 lives; each 40 points removes one, never below 1 (score
-			// 400 or more gives 1).
+			// 360 or more gives 1).
 			life = Mathf.Max (10 - Mathf.FloorToInt (score / 40), 1);
 			// Each life is 16 units of sprite width, so 10 lives draw 160 wide.
 			lifeSR.size = new Vector2 (16 * life, 16);

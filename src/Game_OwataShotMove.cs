@@ -26,7 +26,7 @@ public class Game_OwataShotMove : MonoBehaviour {
 			GameObject tbmiObj = Resources.Load("Prefabs/MiniOwata_In") as GameObject;
 			GameObject tbmiObj_ = Instantiate(tbmiObj);
 			tbmiObj_.transform.parent = transform.parent;
-			// Entry column is one of the nine centre columns, -0.96 to 0.96.
+			// Entry x is one of the nine points midway between columns, -0.96 to 0.96.
 			tbmiObj_.transform.position = new Vector3 (Random.Range (-4, 5) * 0.24f, 3.44f, 0);
 			tbmiObj_.GetComponent<Game_OwataInMove> ().owtarget = owtarget;
 			Destroy(gameObject);
